@@ -7,8 +7,6 @@ using Object = UnityEngine.Object;
 // Does the engine's part: loads the scene the scripts expect and runs frames from typed input.
 public static class Program
 {
-    const string Form = "expected: frames horizontal vertical mouseX mouseY [click]";
-
     public static void LoadScene()
     {
         Engine.Reset();
@@ -44,6 +42,19 @@ public static class Program
         return animal;
     }
 
+    // Runs frames of 1/60 s; a click presses the left button in the first.
+    public static void Play(int frames, float horizontal, float vertical, float mouseX, float mouseY, bool click)
+    {
+        Input.axes["Horizontal"] = horizontal;
+        Input.axes["Vertical"] = vertical;
+        Input.mousePosition = new Vector3(mouseX, mouseY, 0);
+        for (int i = 0; i < frames; i++)
+        {
+            if (click && i == 0) Input.keysDown.Add(KeyCode.Mouse0);
+            Engine.Frame(1 / 60f);
+        }
+    }
+
     public static void Main()
     {
         LoadScene();
@@ -56,18 +67,10 @@ public static class Program
                 || !Enumerable.Range(0, 4).All(i => float.TryParse(words[i + 1], out values[i]))
                 || (words.Length == 6 && words[5] != "click"))
             {
-                Console.WriteLine(Form);
+                Console.WriteLine("expected: frames horizontal vertical mouseX mouseY [click]");
                 continue;
             }
-            Input.axes["Horizontal"] = values[0];
-            Input.axes["Vertical"] = values[1];
-            Input.mousePosition = new Vector3(values[2], values[3], 0);
-            for (int i = 0; i < frames; i++)
-            {
-                if (i == 0 && words.Length == 6) Input.keysDown.Add(KeyCode.Mouse0);
-                Engine.Frame(1 / 60f);
-            }
-
+            Play(frames, values[0], values[1], values[2], values[3], words.Length == 6);
             var player = GameObject.FindGameObjectWithTag("Player").transform;
             Console.WriteLine($"t={Time.timeAsDouble:F2} player {player.position} facing {player.rotation * Vector3.forward}"
                 + $" camera {Camera.main.transform.position}"

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: only what the scripts in src/ and the example call. Nothing is drawn;
-// the only physics is trigger contact between sphere colliders.
+// Stand-in for the Unity engine: only what src/ and the example call. Nothing is drawn; the only
+// physics is trigger contact.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -24,7 +24,7 @@ namespace UnityEngine
     public struct Quaternion
     {
         Vector3 r, u, f;
-        internal static readonly Quaternion identity = new Quaternion { r = Vector3.right, u = new Vector3(0, 1, 0), f = Vector3.forward };
+        internal static readonly Quaternion identity = LookRotation(Vector3.forward);
 
         public static Quaternion LookRotation(Vector3 forward)
         {
@@ -56,8 +56,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var copy = new GameObject(original.name) { tag = original.tag };
-            copy.transform.position = position;
-            copy.transform.rotation = rotation;
+            copy.transform = new Transform { position = position, rotation = rotation };
             foreach (var c in original.components) copy.Add((Component)c.MemberwiseClone());
             return copy;
         }
@@ -78,12 +77,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
 
-        internal Component Add(Component c)
-        {
-            c.gameObject = this;
-            components.Add(c);
-            return c;
-        }
+        internal Component Add(Component c) { c.gameObject = this; components.Add(c); return c; }
 
         public static GameObject FindGameObjectWithTag(string tag) => Engine.scene.FirstOrDefault(o => o.tag == tag);
     }
@@ -122,28 +116,28 @@ namespace UnityEngine
     public class SphereCollider : Collider { public float radius = 0.5f; }
     public class Rigidbody : Component { }
 
-    // Orthographic, looking straight down, on an 800 by 600 screen with an orthographic size of 20.
+    // Orthographic, looking straight down; an 800 by 600 screen with an orthographic size of 20 gives
+    // 15 pixels to a unit.
     public class Camera : Component
     {
-        const float pixelsPerUnit = 300 / 20f;
         public static Camera main => FindObjectOfType<Camera>();
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             Vector3 c = transform.position;
-            return new Vector3(c.x + (p.x - 400) / pixelsPerUnit, c.y - p.z, c.z + (p.y - 300) / pixelsPerUnit);
+            return new Vector3(c.x + (p.x - 400) / 15, c.y - p.z, c.z + (p.y - 300) / 15);
         }
     }
 
     public static class Time
     {
         public static float deltaTime;
-        public static double timeAsDouble;
+        public static double timeAsDouble; // at the start of the frame
     }
 
     public enum KeyCode { Mouse0 }
 
-    // Holds what the example sets; keys pressed last only for the next frame.
+    // Holds what the example sets; keys pressed are cleared after the frame.
     public static class Input
     {
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -155,7 +149,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
         public static int Range(int min, int max) => random.Next(min, max);
     }
@@ -169,14 +163,12 @@ namespace UnityEngine
         public static void Reset()
         {
             scene.Clear();
-            destroyed.Clear();
             Time.timeAsDouble = 0;
         }
 
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.timeAsDouble += deltaTime;
             // Objects made during this frame start running in the next one.
             var components = scene.SelectMany(o => o.components).ToList();
             var scripts = components.OfType<MonoBehaviour>().ToList();
@@ -198,13 +190,14 @@ namespace UnityEngine
                         Send(colliders[j].gameObject, "OnTriggerEnter", colliders[i]);
                     }
 
-            foreach (var o in destroyed.ToList())
+            foreach (var o in destroyed)
             {
                 scene.Remove(o);
                 Send(o, "OnDestroy");
             }
             destroyed.Clear();
             Input.keysDown.Clear();
+            Time.timeAsDouble += deltaTime;
         }
 
         static bool Touch(SphereCollider a, SphereCollider b) =>
