@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,8 +17,7 @@ public class GameTests
     static void Run(int frames, float h = 0, float v = 0, float mouseX = 400, float mouseY = 600, bool click = false) =>
         Program.Play(frames, h, v, mouseX, mouseY, click);
 
-    static double Length(Vector3 v) => Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
-    static void Near(Vector3 expected, Vector3 actual) => Assert.True(Length(expected - actual) < 0.01, $"{actual} is not {expected}");
+    static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.01, $"{actual} is not {expected}");
 
     [Fact]
     public void PlayerMovesAtItsSpeedAndStopsAtTheEdges()
@@ -74,10 +72,10 @@ public class GameTests
     {
         Run(122);
         var animal = Assert.Single(Animals).transform;
-        double distance = Length(Player.position - animal.position);
-        Near((Player.position - animal.position) * (float)(1 / distance), animal.rotation * Vector3.forward);
+        float distance = (Player.position - animal.position).magnitude;
+        Near((Player.position - animal.position) * (1 / distance), animal.rotation * Vector3.forward);
         Run(5);
-        Assert.True(Length(Player.position - animal.position) < distance);
+        Assert.True((Player.position - animal.position).magnitude < distance);
     }
 
     [Fact]
