@@ -15,7 +15,7 @@ public class AnimalsManager : MonoBehaviour
         // Looked up once here; if no ScoreManager exists, destruction adds nothing.
         scoreManager = FindObjectOfType<ScoreManager>();
         // Obtenemos el transform del jugador
-        playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
+        playerTransform = GameObject.FindGameObjectWithTag("Player")?.transform;
 
         // Verificamos si encontramos el jugador
         if (playerTransform != null)
