@@ -28,10 +28,10 @@ public class SpawnManager : MonoBehaviour
         int animalIndex = Random.Range(0, animalPrefabs.Length);
 
         // Calculamos la dirección desde el jugador hacia la posición de aparición
-        Vector3 directionToCenter = -(playerPosition - spawnPos);
+        Vector3 directionFromPlayer = -(playerPosition - spawnPos);
 
         // Creamos la rotación para mirar en esa dirección
-        Quaternion lookRotation = Quaternion.LookRotation(directionToCenter);
+        Quaternion lookRotation = Quaternion.LookRotation(directionFromPlayer);
 
         // Instanciar el prefab con la rotación calculada
         Instantiate(animalPrefabs[animalIndex], spawnPos, lookRotation);
